@@ -855,8 +855,7 @@ public class GamePlayManager : MonoBehaviour
 			float _percentage = g_CurrentlySelectedObj.GetComponent<VehicleUserController>().mf_PetrolAvaliablePercentage;
 
 			// Integer division floors the rounded percentage to tens. For example, 47.6% rounds to
-			// 48, and 48 / 10 gives 4. Because the loop below uses <=, lights 0 to 4 light up,
-			// which is five lights.
+			// 48, and 48 / 10 gives 4, so lights 0 to 3 light up, which is four lights.
 			int _noOfLightsToEnable = Mathf.RoundToInt( Mathf.RoundToInt(_percentage) / 10 );
 			// A tank that is almost empty but not dry still shows one light. For example, 3% gives
 			// 0 from the division and is raised to 1 here.
@@ -871,9 +870,8 @@ public class GamePlayManager : MonoBehaviour
 			previousEnableDcount=_noOfLightsToEnable;
 			for(int _i=0;_i<_PetrolLights.Length;_i++)
 			{
-				// The comparison is <=, so the light at index _noOfLightsToEnable is also enabled.
-				// A count of n shows n + 1 lights, and a count of 0 still keeps light 0 on.
-				if(_i<=_noOfLightsToEnable)
+				// A count of n shows n lights, and a count of 0 shows none.
+				if(_i<_noOfLightsToEnable)
 				{
 
 					_PetrolLights[_i].enabled=true;
@@ -1374,12 +1372,11 @@ public class GamePlayManager : MonoBehaviour
 				CloseInGameExitPopUp();
 			break;
 		case eGAME_STATE.IN_FREEROAM_EXITSCREEN:
-			// In this pop-up, Exit restarts through vehicle selection and PlayOn returns to the
-			// menu.
+			// In this pop-up, Exit returns to the menu and PlayOn continues free roam.
 			if (_sButtonName == "Exit")
-                OnRetryClick();
+                OnExitFreeroamClick();
 			else if (_sButtonName == "PlayOn")
-				OnHomeClick();
+				OnContinueFreeRoamClick();
 			break;
 		default:
 			break;

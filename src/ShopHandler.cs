@@ -194,7 +194,7 @@ public class ShopHandler : MonoBehaviour
 	public void OnFreeCashClick()
 	{
 		PlayerPrefs.SetInt(GlobalVariables.sCoinsAvaliable, PlayerPrefs.GetInt(GlobalVariables.sCoinsAvaliable) + 500);
-		CaltaVoLibHandler.Instance.ShowToast("500 Coins Added Successfully");
+		AdsManager.Instance.ShowToast("500 Coins Added Successfully");
 		FreeCashButton.GetComponent<Button>().interactable = false;
 		// OnlyOnce and the new timestamp together start the one-hour lock that TimeCalInvoke
 		// lifts.

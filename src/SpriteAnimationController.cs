@@ -22,7 +22,7 @@ public class SpriteAnimationController : MonoBehaviour {
 		// Both tweens use local scale, last 0.25 seconds and start with no delay.
 		iTween.ScaleTo(gameObject,iTween.Hash("scale",_newScale,"time",0.25f,"delay",0f,"islocal",true,"easetype",iTween.EaseType.linear));
 
-		iTween.ScaleTo(gameObject,iTween.Hash("scale",_ObjSclae,"time",0.25f,"delay",0f,"islocal",true,"easetype",iTween.EaseType.easeInBounce,"oncomplete","OnAnimationComplete","oncompletetarget",gameObject));
+		iTween.ScaleTo(gameObject,iTween.Hash("scale",_ObjSclae,"time",0.25f,"delay",0f,"islocal",true,"easetype",iTween.EaseType.easeInBounce,"oncomplete","OnAniamtionComplete","oncompletetarget",gameObject));
 	}
 
 	public void OnAniamtionComplete()

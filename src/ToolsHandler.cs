@@ -301,8 +301,7 @@ public class ToolsHandler : StorageProperties
 
         if (_fRodMovementInY > 0f)
         {
-            // The target is passed under the "rotation" key of a MoveTo call.
-            iTween.MoveTo(g_InnerRod, iTween.Hash("rotation", new Vector3(0f, _fRodMovementInY, 0f), "time", 3, "easetype", iTween.EaseType.linear, "islocal", true));
+            iTween.MoveTo(g_InnerRod, iTween.Hash("position", new Vector3(0f, _fRodMovementInY, 0f), "time", 3, "easetype", iTween.EaseType.linear, "islocal", true));
         }
 
         if (g_loadForTrailor != null)
@@ -360,7 +359,7 @@ public class ToolsHandler : StorageProperties
         }
         if (_fRodMovementInY > 0f)
         {
-            iTween.MoveTo(g_InnerRod, iTween.Hash("rotation", v_InitialPositionOfInnerRod, "time", 3, "easetype", iTween.EaseType.linear, "islocal", true));
+            iTween.MoveTo(g_InnerRod, iTween.Hash("position", v_InitialPositionOfInnerRod, "time", 3, "easetype", iTween.EaseType.linear, "islocal", true));
         }
         // Waits for the 3 s return rotations before giving control back.
         Invoke("EnableGameplayAfterStorageUnloaded", 3);

@@ -874,7 +874,7 @@ void OnBuyClick(){
 				case eSelectedTool.Tractor:
 						currentTag = i_CurrentTool;
 						if(currentTag==1){
-								requiredCoins=i_CoinsForTrailor2;
+								requiredCoins=i_CoinsForTractor2;
 						}
 						else if(currentTag==2){
 								requiredCoins=i_CoinsForTractor3;
