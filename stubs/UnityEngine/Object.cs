@@ -164,9 +164,11 @@ namespace UnityEngine
             foreach (var child in go.transform.children) Collect(child.gameObject, includeInactive, found);
         }
 
-        public T AddComponent<T>() where T : Component
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type componentType)
         {
-            var c = (T)Activator.CreateInstance(typeof(T), true);
+            var c = (Component)Activator.CreateInstance(componentType, true);
             Attach(c);
             PlayerLoop.Wake(this, true);
             return c;

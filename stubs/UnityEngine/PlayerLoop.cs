@@ -16,6 +16,9 @@ namespace UnityEngine
         /// <summary>Builds the named scene's objects; Awake runs once it returns.</summary>
         public static Action<string> sceneBuilder;
 
+        /// <summary>Every object in the scene, inactive ones included, for the host to look at.</summary>
+        public static IEnumerable<GameObject> Objects => objects.Where(g => !g.asset).ToList();
+
         /// <summary>Runs one frame of the given length.</summary>
         public static void Frame(float deltaTime)
         {

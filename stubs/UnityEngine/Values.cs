@@ -102,7 +102,7 @@ namespace UnityEngine
         {
             double d = radians * 180 / Math.PI % 360;
             if (d < 0) d += 360;
-            return Math.Abs(d - 360) < 1e-3 ? 0 : (float)d;
+            return Math.Abs(d - 360) < 1e-3 ? 0 : (float)(d + 0.0);
         }
 
         public static Quaternion LookRotation(Vector3 forward)
