@@ -67,6 +67,8 @@ namespace UnityEngine
             Time.time = Time.deltaTime = 0;
             Input.Reset();
             AudioListener.volume = 1;
+            Screen.width = 1280;
+            Screen.height = 800;
         }
 
         internal static void LoadLevel(string name)
