@@ -46,11 +46,9 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        [SerializeField] bool playing;
-        public bool isPlaying => playing;
         public void PlayOneShot(AudioClip clip) => Console.WriteLine("Sound: " + clip?.name);
-        public void Play() { playing = true; Console.WriteLine("Sound: " + clip?.name); }
-        public void Stop() => playing = false;
+        public void Play() => Console.WriteLine("Sound: " + clip?.name);
+        public void Stop() { }
     }
 
     public static class AudioListener
