@@ -22,7 +22,6 @@ namespace UnityEngine
         static Touch[] touchList = new Touch[0];
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static bool mouseDown, mouseUp;
-        static KeyCode? keyDown;
 
         public static bool multiTouchEnabled { get; set; }
         public static Vector3 mousePosition { get; private set; }
@@ -30,7 +29,8 @@ namespace UnityEngine
         public static int touchCount => touchList.Length;
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
         public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
-        public static bool GetKeyDown(KeyCode key) => keyDown == key;
+        // The host has no keyboard: no key is ever pressed.
+        public static bool GetKeyDown(KeyCode key) => false;
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0;
 
         /// <summary>Stand-in setter: a finger's touch for the next frame.</summary>
@@ -51,13 +51,9 @@ namespace UnityEngine
         /// <summary>Stand-in setter: an axis value that holds until changed.</summary>
         public static void SetAxis(string axisName, float value) => axes[axisName] = value;
 
-        /// <summary>Stand-in setter: a key pressed this frame.</summary>
-        public static void PressKey(KeyCode key) => keyDown = key;
-
         internal static void EndFrame()
         {
             mouseDown = mouseUp = false;
-            keyDown = null;
             touchList = touchList.Where(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
                 .Select(t => { t.phase = t.phase == TouchPhase.Began ? TouchPhase.Stationary : t.phase; return t; }).ToArray();
         }
