@@ -186,6 +186,7 @@ public class GamePlayManager : MonoBehaviour
 
 	private int totalCoinGained;
 	private int woodCount;
+	private int iCompletedLevel;
 
 	[SerializeField]
 	private ButtonAnims _UIExitPopUp;
@@ -424,12 +425,14 @@ public class GamePlayManager : MonoBehaviour
 		EnableGamePlay ();
 		SetDisablingUI (_obj);
 
-		// This level-progress report runs after every pop-up close, whatever the pop-up. It uses
-		// the last stored woodCount and isHen, and isHen is false until a hen delivery sets it.
-		if(isHen)
-			CehckForLevleCompleteHen();
-		else
-			CehckForLevleCompleteCow();
+		// The delivered hens or cows reach the level progress once, when the delivery pop-up closes.
+		if(_obj==_AnimalsPurchaseFinsihedPopUp.gameObject)
+		{
+			if(isHen)
+				CehckForLevleCompleteHen();
+			else
+				CehckForLevleCompleteCow();
+		}
 	}
 
 	/// <summary>
@@ -1293,11 +1296,9 @@ public class GamePlayManager : MonoBehaviour
 			}
 			else if(_sButtonName=="Retry")
 			{
-				// OnLevelCompleted has already advanced iCurrentLevel, so Retry takes one off
-				// before reloading. The clamp keeps it from going below 0.
-				GlobalVariables.iCurrentLevel--;
-				if(GlobalVariables.iCurrentLevel<0)
-					GlobalVariables.iCurrentLevel=0;
+				// OnLevelCompleted has already advanced iCurrentLevel, so Retry goes back to the
+				// level just completed before reloading.
+				GlobalVariables.iCurrentLevel=iCompletedLevel;
 				SoundsManager.Instance.OnButtonClickPlaySound();
 				OnRetryClick();
 			}
@@ -1822,6 +1823,7 @@ public class GamePlayManager : MonoBehaviour
 		{
 			ChangeCoinCount(GlobalVariables.iCoinRequiredForBuyingHen);
 			_user.OnSellHen();
+			_tickImg.GetComponent<GUITexture>().enabled = false;
 		}
 
 		// The cow is only loaded after the coin check has taken payment. The tick marker then
@@ -1847,6 +1849,7 @@ public class GamePlayManager : MonoBehaviour
 		{
 			ChangeCoinCount(GlobalVariables.iCoinRequiredForBuyingCow);
 			_user.OnSellCow();
+			_tickImg.GetComponent<GUITexture>().enabled = false;
 
 		}
 		else if(_loader.mLoadedObj == eLOADER.Hen)
@@ -2413,6 +2416,7 @@ public class GamePlayManager : MonoBehaviour
 		//Save score to leader board
 		PlayGameServicesHandler.Instance.PushScoreToLeaderBoard(PlayerPrefs.GetInt("TotalRewardsInGame"),null);
 
+		iCompletedLevel=GlobalVariables.iCurrentLevel;
 		if(_NextLevelBtn==null)
 			return;
 		
