@@ -86,7 +86,7 @@ public static class Program
         Console.WriteLine($"{go.name}: active {go.activeInHierarchy}, layer {go.layer}, position {t.position}, rotation {t.eulerAngles}, scale {t.localScale}");
         foreach (var c in go.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == go && !(c is Transform)))
         {
-            var shown = new[] { "text", "texture", "sprite", "color", "enabled", "interactable", "isPlaying" }
+            var shown = new[] { "text", "texture", "sprite", "color", "enabled", "interactable", "isPlaying", "anchoredPosition", "pixelInset" }
                 .Select(n => (n, v: (object)c.GetType().GetProperty(n)?.GetValue(c) ?? c.GetType().GetField(n)?.GetValue(c)))
                 .Where(p => p.v != null).Select(p => p.n + " " + p.v);
             Console.WriteLine("  " + c.GetType().Name + " " + string.Join(", ", shown));
