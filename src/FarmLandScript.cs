@@ -31,8 +31,8 @@ public class FarmLandScript : MonoBehaviour
 			int _percentage = GetPercentage(true);
 			GamePlayManager.Instance.UpdatePercentage(_percentage.ToString());
 
-			// Levels 2 and 6 are won once a fifth of the land is seeded.
-			if (GlobalVariables.mGameMode == eGAMEPLAY_MODE.LEVELS && (GlobalVariables.iCurrentLevel == 2 || GlobalVariables.iCurrentLevel == 6) && _percentage >= 20)
+			// Levels 2 and 6 are won once a fifth of the land is seeded; level 6 asks for corn.
+			if (GlobalVariables.mGameMode == eGAMEPLAY_MODE.LEVELS && (GlobalVariables.iCurrentLevel == 2 || (GlobalVariables.iCurrentLevel == 6 && GamePlayManager.Instance.mSelectedSeed == eCrop.CORN)) && _percentage >= 20)
 			{
 				GamePlayManager.Instance.OnLevelCompleted();
 			}

@@ -47,6 +47,9 @@ public class VehicleUserController : VehicleProperties
 			transform.eulerAngles = new Vector3(_angles.x, _angles.y + _steer * mf_TurnSpeed * _direction * Time.deltaTime, _angles.z);
 		}
 		transform.position = transform.position + transform.rotation * Vector3.forward * (_speed * Time.deltaTime);
+		// The accelerator hint ends once the throttle is used.
+		if (f_VerticalInput != 0f && GamePlayManager.Instance.isHandInsAvaliable && GamePlayManager.Instance._mHandInsEnum == GamePlayManager.HandInsEnum.Accel)
+			GamePlayManager.Instance.HandInstructions(GamePlayManager.HandInsEnum.NoIns);
 
 		mf_PetrolAvaliable -= Mathf.Abs(f_VerticalInput) * mf_FuelPerSecond * Time.deltaTime;
 		if (mf_PetrolAvaliable < 0f)
@@ -84,18 +87,19 @@ public class VehicleUserController : VehicleProperties
 			return;
 
 		string _name = _col.gameObject.name;
-		bool _isLoader = GetComponent<VehiclesAnimalLoader>() != null;
+		VehiclesAnimalLoader _loader = GetComponent<VehiclesAnimalLoader>();
+		bool _isLoader = _loader != null;
 		if (_name == "JointTrigger")
 			OnJointTrigger(_col);
 		else if (_name == "PetrolBunk")
 			GamePlayManager.Instance.OnEnablePopUp(eGAME_STATE.IN_REFILL);
 		else if (_name == "AnimalPoint" && _isLoader)
 			GamePlayManager.Instance.OnEnablePopUp(eGAME_STATE.IN_ANIMALSPCHS);
-		else if (_name == "AnimalFarm" && _isLoader)
+		else if (_name == "AnimalFarm" && _isLoader && (_loader.mLoadedObj == eLOADER.Cow || _loader.mLoadedObj == eLOADER.Hen))
 			GamePlayManager.Instance.OnEnablePopUp(eGAME_STATE.IN_ANIMALPURCHSFIN);
 		else if (_name == "WoodPoint" && _isLoader)
 			GamePlayManager.Instance.OnEnablePopUp(eGAME_STATE.WOOD_LOADING);
-		else if (_name == "SellingPoint" && _isLoader)
+		else if (_name == "SellingPoint" && _isLoader && _loader.mLoadedObj == eLOADER.Wood)
 			GamePlayManager.Instance.OnEnablePopUp(eGAME_STATE.SELLING_WOOD);
 	}
 
@@ -116,6 +120,8 @@ public class VehicleUserController : VehicleProperties
 		mb_IsToolStartActivityFarming = false;
 		GlobalVariables.mToolType = _tool.mToolTypeLocal;
 		_col.enabled = false;
+		if (_tool.mToolTypeLocal == eTOOLTYPE.HARVESTER)
+			GamePlayManager.Instance.isCorn = _tool.name == "CornHarvester";
 
 		SoundsManager.Instance.OnJointSound();
 		GamePlayManager.Instance.OnAttachingToolWithVehicle();
@@ -126,8 +132,8 @@ public class VehicleUserController : VehicleProperties
 		if (_tool.mToolTypeLocal == eTOOLTYPE.SEEDER)
 			GamePlayManager.Instance.OnEnablePopUp(eGAME_STATE.IN_GIFTING);
 
-		// Level 1's task is to attach the plower.
-		if (GlobalVariables.mGameMode == eGAMEPLAY_MODE.LEVELS && GlobalVariables.iCurrentLevel == 1 && _tool.mToolTypeLocal == eTOOLTYPE.PLOWER)
+		// Level 1's task is to attach the plower, the cultivator among them.
+		if (GlobalVariables.mGameMode == eGAMEPLAY_MODE.LEVELS && GlobalVariables.iCurrentLevel == 1 && (_tool.mToolTypeLocal == eTOOLTYPE.PLOWER || _tool.mToolTypeLocal == eTOOLTYPE.CULTIVATOR))
 			GamePlayManager.Instance.OnLevelCompleted();
 	}
 
@@ -177,8 +183,10 @@ public class VehicleUserController : VehicleProperties
 			CancelInvoke("UnloadOneUnit");
 			return;
 		}
-		ms_ToolsHandler.mf_FilledStorageCapacity -= 1f;
+		// A full trailer refuses the unit and stops the unloading, so the unit stays.
 		GamePlayManager.Instance.IncreaseStorageForTrailor();
+		if (IsInvoking("UnloadOneUnit"))
+			ms_ToolsHandler.mf_FilledStorageCapacity -= 1f;
 	}
 
 	/// <summary>

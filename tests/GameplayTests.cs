@@ -64,6 +64,14 @@ public class GameplayTests : GameTest
         Run(1.1f);
         Assert.Equal(GamePlayManager.HandInsEnum.Maps, Manager._mHandInsEnum);
         Assert.NotNull(Find("_HandTexture").GetComponent<iTween>());
+
+        StartLevel(1);
+        Assert.Equal(GamePlayManager.HandInsEnum.Accel, Manager._mHandInsEnum);
+        Input.SetAxis("Vertical", 1);
+        Run(0.2f);
+        Assert.Equal(new Vector3(-1, -1, 1), Find("_HandTexture").transform.position);
+        Click("Pause");
+        Assert.Equal(eGAME_STATE.IN_PAUSE, GlobalVariables.mGameState);
     }
 
     [Fact]
@@ -85,8 +93,10 @@ public class GameplayTests : GameTest
         Assert.Equal("_TractorMoving", Find("_AudSource").GetComponent<AudioSource>().clip.name);
 
         Vector3 before = tractor.position;
+        Vector3 forwardGear = Find("g_GearBoxLight").transform.position;
         Click("GearBox");
         Assert.True(Manager.mb_IsReverse);
+        Assert.NotEqual(forwardGear, Find("g_GearBoxLight").transform.position);
         Run(1);
         Assert.True(Vector3.Distance(tractor.position, before) > 9);
         Assert.True(Vector3.Distance(tractor.position, Vector3.zero) < before.magnitude);
@@ -179,11 +189,28 @@ public class GameplayTests : GameTest
         Enter("Seeder", "Land1");
         Assert.Equal(eGAME_STATE.IN_LEVELCOMPLETE, GlobalVariables.mGameState);
         Assert.Equal(4, GlobalVariables.iCurrentLevel);
+
+        foreach (var (seed, won) in new[] { ("Wheat", false), ("Corn", true) })
+        {
+            StartLevel(6);
+            Enter("Tractor", "Plower/JointTrigger");
+            Click("StartToolActivity");
+            Enter("Plower", "Land0");
+            Enter("Plower", "Land1");
+            Click("RemoveJoint");
+            Enter("Tractor", "Seeder/JointTrigger");
+            Click(seed);
+            Run(1.1f);
+            Click("StartToolActivity");
+            Enter("Seeder", "Land0");
+            Enter("Seeder", "Land1");
+            Assert.Equal(won, GlobalVariables.mGameState == eGAME_STATE.IN_LEVELCOMPLETE);
+        }
     }
 
-    static void Harvest(int hits)
+    static void Harvest(int hits, string harvester = "WheatHarvester")
     {
-        for (int i = 0; i < hits; i++) Enter("WheatHarvester", "Crop" + i / 7);
+        for (int i = 0; i < hits; i++) Enter(harvester, "Crop" + i / 7);
     }
 
     [Fact]
@@ -204,11 +231,11 @@ public class GameplayTests : GameTest
         Run(2);
         var trailer = Tool("Tractor_Trailor");
         Assert.Equal(15, trailer.mf_FilledStorageCapacity);
-        Assert.Equal(4, Tool("WheatHarvester").mf_FilledStorageCapacity);
+        Assert.Equal(5, Tool("WheatHarvester").mf_FilledStorageCapacity);
         Assert.False(Find("Combiner1/UnloaderPipe").activeSelf);
         Assert.False(Find("Tractor_Trailor/g_CombinerLoaderTrigger").activeSelf);
 
-        Enter("Tractor_Trailor", "UnloadArea");
+        Assert.Contains("check Sell_Wheat", Output(() => Enter("Tractor_Trailor", "UnloadArea")));
         Assert.Equal(eGAME_STATE.UNLOADING_STORAGE, GlobalVariables.mGameState);
         Run(3.1f);
         Assert.Equal(0.5f, Find("Tractor_Trailor/Rod/InnerRod").transform.localPosition.y, 2);
@@ -216,6 +243,16 @@ public class GameplayTests : GameTest
         Assert.Equal(0, trailer.mf_FilledStorageCapacity);
         Assert.Equal(0f, Find("Tractor_Trailor/Rod/InnerRod").transform.localPosition.y, 2);
         Assert.Equal(eGAME_STATE.IN_LEVELCOMPLETE, GlobalVariables.mGameState);
+
+        StartLevel(3);
+        Click("ChangeVehicle");
+        Enter("Combiner1", "CornHarvester/JointTrigger");
+        Click("StartToolActivity");
+        Harvest(21, "CornHarvester");
+        Click("OkButton");
+        Enter("Tractor_Trailor", "Combiner1/TriggerForUnloading");
+        Run(2);
+        Assert.Contains("check Sell_Corn", Output(() => Enter("Tractor_Trailor", "UnloadArea")));
     }
 
     [Fact]
@@ -265,6 +302,8 @@ public class GameplayTests : GameTest
         StartLevel(5);
         DriveTruck();
         var loader = Find("Truck").GetComponent<VehiclesAnimalLoader>();
+        Enter("Truck", "AnimalFarm");
+        Assert.Equal(eGAME_STATE.GAMEPLAY, GlobalVariables.mGameState);
         Enter("Truck", "AnimalPoint");
         Click("BuyHen");
         Assert.Equal(800, Coins);
@@ -285,6 +324,12 @@ public class GameplayTests : GameTest
         Enter("Truck", "AnimalPoint");
         Click("BuyCow");
         Assert.Equal((100, eLOADER.None), (Coins, loader.mLoadedObj));
+        PlayerPrefs.SetInt(GlobalVariables.sCoinsAvaliable, 200);
+        Click("BuyHen");
+        Click("BuyCow");
+        Assert.Equal((200, eLOADER.None), (Coins, loader.mLoadedObj));
+        Assert.False(Shown("tickImg"));
+        PlayerPrefs.SetInt(GlobalVariables.sCoinsAvaliable, 100);
         Click("BuyHen");
         Assert.Equal(eLOADER.None, loader.mLoadedObj);
         PlayerPrefs.SetInt(GlobalVariables.sCoinsAvaliable, 200);
@@ -307,6 +352,8 @@ public class GameplayTests : GameTest
         StartLevel(5);
         DriveTruck();
         var loader = Find("Truck").GetComponent<VehiclesAnimalLoader>();
+        Enter("Truck", "SellingPoint");
+        Assert.Equal(eGAME_STATE.GAMEPLAY, GlobalVariables.mGameState);
         Enter("Truck", "WoodPoint");
         for (int i = 0; i < 22; i++) Click("AddWood");
         Assert.Equal(20, loader.mi_LoadedObjectCount);
@@ -341,11 +388,30 @@ public class GameplayTests : GameTest
         Run(1.6f);
         Assert.Equal(eGAME_STATE.IN_LEVELCOMPLETE, GlobalVariables.mGameState);
 
+        PlayerPrefs.SetInt(GlobalVariables.sCoinsAvaliable, 1000);
         StartLevel(8);
-        LevelsManager.Instance.UpdateWood(50);
-        LevelsManager.Instance.UpdateHen(49);
-        Assert.Equal(eGAME_STATE.GAMEPLAY, GlobalVariables.mGameState);
-        LevelsManager.Instance.UpdateHen(1);
+        DriveTruck();
+        foreach (int wood in new[] { 20, 20, 10 })
+        {
+            Enter("Truck", "WoodPoint");
+            for (int i = 0; i < wood; i++) Click("AddWood");
+            Click("ok");
+            Run(5);
+            Enter("Truck", "SellingPoint");
+            Click("Sell");
+            Run(5);
+        }
+        for (int delivery = 1; delivery <= 5; delivery++)
+        {
+            Assert.Equal(eGAME_STATE.GAMEPLAY, GlobalVariables.mGameState);
+            Enter("Truck", "AnimalPoint");
+            Click("BuyHen");
+            Click("OK");
+            Run(5);
+            Enter("Truck", "AnimalFarm");
+            Click("Close");
+            Run(5);
+        }
         Assert.Equal(eGAME_STATE.IN_LEVELCOMPLETE, GlobalVariables.mGameState);
 
         StartLevel(10);
@@ -359,8 +425,10 @@ public class GameplayTests : GameTest
     public void ThePauseMenuTogglesSoundAndResumes()
     {
         StartLevel(5);
+        Assert.Equal(GlobalVariables.iInvisibleLayer, Find("_pausePage").layer);
         Click("Pause");
         Assert.Equal(eGAME_STATE.IN_PAUSE, GlobalVariables.mGameState);
+        Assert.Equal(GlobalVariables.iVisibleLayer, Find("_pausePage").layer);
         Assert.False(Find("SteeringWheel").activeSelf);
         Click("Sound");
         Assert.Equal(0, AudioListener.volume);
@@ -384,7 +452,7 @@ public class GameplayTests : GameTest
         Run(1.1f);
         Assert.Equal(eGAME_STATE.GAMEPLAY, GlobalVariables.mGameState);
 
-        Find("_TaskPopUp").transform.position = new Vector3(0, 0.4f, 0);
+        Assert.Equal(new Vector3(0, 0.4f, 0), Find("_TaskPopUp").transform.position);
         Click("TaskButton");
         Run(0.3f);
         Assert.Equal(Vector3.zero, Find("_TaskPopUp").transform.position);
@@ -419,9 +487,14 @@ public class GameplayTests : GameTest
         Assert.Equal(1, GlobalVariables.iCurrentLevel);
         Run(0.6f);
         Assert.Equal("VehicleSelectionPage", Application.loadedLevelName);
+        Send("VehicleSelectionManager", "OnButtonClick", "Play");
+        Run(0.6f);
+        Assert.StartsWith("TASK : Attach the PLOWER to the Tractor.\n", Text("_InstructionText"));
 
+        GlobalVariables.iPlowerID = 2;
         StartLevel(1);
         Enter("Tractor", "Plower/JointTrigger");
+        Assert.Equal(eGAME_STATE.IN_LEVELCOMPLETE, GlobalVariables.mGameState);
         Click("NextLevel");
         Run(0.1f);
         Assert.Equal("VehicleSelectionPage", Application.loadedLevelName);
@@ -436,6 +509,11 @@ public class GameplayTests : GameTest
         Assert.Equal(4, GlobalVariables.iCurrentLevel);
         Assert.Equal(4, PlayerPrefs.GetInt(GlobalVariables.sTotalUnlockedLevels));
         Assert.True(Find("_NextLevelBtn").GetComponent<GUITexture>().enabled);
+        Click("Retry");
+        Run(0.6f);
+        Send("VehicleSelectionManager", "OnButtonClick", "Play");
+        Run(0.6f);
+        Assert.Contains("then\nplow the field", Text("_InstructionText"));
 
         StartLevel(10);
         Manager.OnLevelCompleted();

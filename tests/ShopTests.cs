@@ -19,6 +19,9 @@ public class ShopTests : GameTest
         Run(1.1f);
         Assert.False(FreeCashOpen);
         Assert.Equal("59", Text("MinTimer"));
+        Load("VehicleSelectionPage");
+        Find("ShopPage").SetActive(true);
+        Assert.False(FreeCashOpen);
 
         PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.AddHours(-2).ToString());
         Run(1.1f);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +17,8 @@ public class VehicleSelectionTests : GameTest
     public void BrowsingShowsOneToolAtATimeThroughNextUpgradesAndCategories()
     {
         Load("VehicleSelectionPage");
+        Assert.Equal(new[] { "Tractor0" }, Get<GameObject[]>(Manager, "g_SelectedObj").Where(g => g.activeSelf).Select(g => g.name));
+        Assert.Equal("_TitleArray0", Find("_Title").GetComponent<SpriteRenderer>().sprite.name);
         Tap("Next");
         Assert.True(Find("Tractor1").activeSelf);
         Assert.False(Find("Tractor0").activeSelf);
