@@ -48,7 +48,7 @@ public class VehicleUserController : VehicleProperties
 		}
 		transform.position = transform.position + transform.rotation * Vector3.forward * (_speed * Time.deltaTime);
 		// The accelerator hint ends once the throttle is used.
-		if (f_VerticalInput != 0f && GamePlayManager.Instance.isHandInsAvaliable && GamePlayManager.Instance._mHandInsEnum == GamePlayManager.HandInsEnum.Accel)
+		if (f_VerticalInput > 0f && GamePlayManager.Instance.isHandInsAvaliable && GamePlayManager.Instance._mHandInsEnum == GamePlayManager.HandInsEnum.Accel)
 			GamePlayManager.Instance.HandInstructions(GamePlayManager.HandInsEnum.NoIns);
 
 		mf_PetrolAvaliable -= Mathf.Abs(f_VerticalInput) * mf_FuelPerSecond * Time.deltaTime;
