@@ -426,13 +426,12 @@ public class GamePlayManager : MonoBehaviour
 		SetDisablingUI (_obj);
 
 		// The delivered hens or cows reach the level progress once, when the delivery pop-up closes.
-		if(_obj==_AnimalsPurchaseFinsihedPopUp.gameObject)
-		{
-			if(isHen)
-				CehckForLevleCompleteHen();
-			else
-				CehckForLevleCompleteCow();
-		}
+		if(_obj!=_AnimalsPurchaseFinsihedPopUp.gameObject)
+			yield break;
+		if(isHen)
+			CehckForLevleCompleteHen();
+		else
+			CehckForLevleCompleteCow();
 	}
 
 	/// <summary>
