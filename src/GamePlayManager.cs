@@ -412,7 +412,7 @@ public class GamePlayManager : MonoBehaviour
 
 	/// <summary>
 	/// Closing a pop-up sets GAMEPLAY at once and hides the pop-up after the delay. If the level
-	/// ended in the meantime, the pop-up is left as it is.
+	/// ended or a pop-up opened in the meantime, the pop-up is left as it is.
 	/// </summary>
 	private IEnumerator WaitBeforeStarting (float delayTime, GameObject _obj)
 	{
@@ -421,9 +421,12 @@ public class GamePlayManager : MonoBehaviour
 		if(GlobalVariables.mGameState==eGAME_STATE.IN_LEVELCOMPLETE || GlobalVariables.mGameState==eGAME_STATE.IN_LEVELFAIL)
 			yield break;
 
-		GlobalVariables.mGameState = eGAME_STATE.GAMEPLAY;
-		EnableGamePlay ();
-		SetDisablingUI (_obj);
+		// A pop-up opened during the delay keeps its state and controls, and this one is left as it is.
+		if(GlobalVariables.mGameState==eGAME_STATE.GAMEPLAY)
+		{
+			EnableGamePlay ();
+			SetDisablingUI (_obj);
+		}
 
 		// The delivered hens or cows reach the level progress once, when the delivery pop-up closes.
 		if(_obj!=_AnimalsPurchaseFinsihedPopUp.gameObject)
@@ -2083,8 +2086,9 @@ public class GamePlayManager : MonoBehaviour
 	{
 		VehiclesAnimalLoader _loader = g_CurrentlySelectedObj.GetComponent<VehiclesAnimalLoader> ();
 		VehicleUserController _user = g_CurrentlySelectedObj.GetComponent<VehicleUserController>();
-		// Prices are only set for wood. For any other load, totalCoinGained and the labels keep
+		// Prices are only set for wood. For any other load nothing is paid, and the labels keep
 		// their previous values.
+		totalCoinGained = 0;
 		if (_loader && _user && _loader.mLoadedObj == eLOADER.Wood)
 		{
 			totalCoinGained = _loader.mi_LoadedObjectCount * GlobalVariables.iWoodSellingCost;

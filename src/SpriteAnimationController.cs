@@ -19,10 +19,10 @@ public class SpriteAnimationController : MonoBehaviour {
 
 	public void StartSpriteTouchAniamtion()
 	{
-		// Both tweens use local scale, last 0.25 seconds and start with no delay.
+		// Both tweens use local scale and last 0.25 seconds; the growth waits for the shrink to end.
 		iTween.ScaleTo(gameObject,iTween.Hash("scale",_newScale,"time",0.25f,"delay",0f,"islocal",true,"easetype",iTween.EaseType.linear));
 
-		iTween.ScaleTo(gameObject,iTween.Hash("scale",_ObjSclae,"time",0.25f,"delay",0f,"islocal",true,"easetype",iTween.EaseType.easeInBounce,"oncomplete","OnAniamtionComplete","oncompletetarget",gameObject));
+		iTween.ScaleTo(gameObject,iTween.Hash("scale",_ObjSclae,"time",0.25f,"delay",0.25f,"islocal",true,"easetype",iTween.EaseType.easeInBounce,"oncomplete","OnAniamtionComplete","oncompletetarget",gameObject));
 	}
 
 	public void OnAniamtionComplete()

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public class TimeCal : MonoBehaviour
@@ -14,32 +15,31 @@ public class TimeCal : MonoBehaviour
 	public static void StartTimer()
 	{
 		DateTime now = DateTime.Now;
-		// Saved as current-culture text to whole seconds. Parse reads it back using the culture
-		// active at read time.
-		PlayerPrefs.SetString("DailyBonusTime", now.ToString());
+		// Saved as invariant-culture text to whole seconds, so a change of locale still reads it back.
+		PlayerPrefs.SetString("DailyBonusTime", now.ToString(CultureInfo.InvariantCulture));
 	}
 
 	public static double GetTimer()
 	{
 		// With no saved time the default is now, so elapsed is about zero.
-		string s = PlayerPrefs.GetString("DailyBonusTime", DateTime.Now.ToString());
-		DateTime d = DateTime.Parse(s);
+		string s = PlayerPrefs.GetString("DailyBonusTime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
+		DateTime d = DateTime.Parse(s, CultureInfo.InvariantCulture);
 		TimeSpan timeSpan = DateTime.Now.Subtract(d);
 		return timeSpan.TotalHours;
 	}
 
 	public static double GetMin()
 	{
-		string s = PlayerPrefs.GetString("DailyBonusTime", DateTime.Now.ToString());
-		DateTime d = DateTime.Parse(s);
+		string s = PlayerPrefs.GetString("DailyBonusTime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
+		DateTime d = DateTime.Parse(s, CultureInfo.InvariantCulture);
 		TimeSpan timeSpan = DateTime.Now.Subtract(d);
 		return timeSpan.TotalMinutes;
 	}
 
 	public static double GetSec()
 	{
-		string s = PlayerPrefs.GetString("DailyBonusTime", DateTime.Now.ToString());
-		DateTime d = DateTime.Parse(s);
+		string s = PlayerPrefs.GetString("DailyBonusTime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
+		DateTime d = DateTime.Parse(s, CultureInfo.InvariantCulture);
 		TimeSpan timeSpan = DateTime.Now.Subtract(d);
 		return timeSpan.TotalSeconds;
 	}

@@ -437,6 +437,16 @@ public class GameplayTests : GameTest
         Run(1.1f);
         Assert.Equal(eGAME_STATE.GAMEPLAY, GlobalVariables.mGameState);
         Assert.Equal(GlobalVariables.iInvisibleLayer, Find("_pausePage").layer);
+
+        Click("Pause");
+        Click("Resume");
+        Click("ShopButton");
+        Run(1.1f);
+        Assert.Equal(eGAME_STATE.IN_SHOP, GlobalVariables.mGameState);
+        Assert.False(Find("SteeringWheel").activeSelf);
+        Click("Close");
+        Run(1.1f);
+        Assert.Equal(eGAME_STATE.GAMEPLAY, GlobalVariables.mGameState);
     }
 
     [Fact]

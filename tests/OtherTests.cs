@@ -60,6 +60,8 @@ public class OtherTests : GameTest
     public void TheSpriteBouncesBackToItsSizeAndReportsTheEnd()
     {
         Load("VehicleSelectionPage");
+        Run(0.24f);
+        Assert.InRange(Find("PlayButton").transform.localScale.x, 1f, 1.2f);
         string said = Output(() => Run(0.5f));
         Assert.Contains("On Aniamtiuon Complete", said);
         Assert.Equal(new Vector3(2, 2, 2), Find("PlayButton").transform.localScale);

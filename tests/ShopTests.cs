@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,17 +14,25 @@ public class ShopTests : GameTest
         Load("VehicleSelectionPage");
         Find("ShopPage").SetActive(true);
         Assert.True(FreeCashOpen);
-        Send("ShopPage", "OnFreeCashClick");
-        Assert.Equal(500, Coins);
-        Assert.False(FreeCashOpen);
-        Run(1.1f);
-        Assert.False(FreeCashOpen);
-        Assert.Equal("59", Text("MinTimer"));
+        var culture = CultureInfo.CurrentCulture;
+        try
+        {
+            // The locale changes between saving the time and reading it.
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            Send("ShopPage", "OnFreeCashClick");
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Assert.Equal(500, Coins);
+            Assert.False(FreeCashOpen);
+            Run(1.1f);
+            Assert.False(FreeCashOpen);
+            Assert.Equal("59", Text("MinTimer"));
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
         Load("VehicleSelectionPage");
         Find("ShopPage").SetActive(true);
         Assert.False(FreeCashOpen);
 
-        PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.AddHours(-2).ToString());
+        PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.AddHours(-2).ToString(CultureInfo.InvariantCulture));
         Run(1.1f);
         Assert.True(FreeCashOpen);
         Assert.Equal("0", Text("MinTimer"));
