@@ -29,13 +29,13 @@ public class ShopHandler : MonoBehaviour
 
 	public Text SecTimer;
 
-	private double MinCalD;
+	private double MinElapsed;
 
-	private double SecCalD;
+	private double SecElapsed;
 
-	private double MinCalDDD;
+	private double MinLeft;
 
-	private double SecCalDDD;
+	private double SecLeft;
 
 	public GameObject MenuSet;
 
@@ -63,22 +63,22 @@ public class ShopHandler : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if ((bool)MenuSet)
+		if (MenuSet)
 		{
 			MenuSet.SetActive(false);
 		}
-		if ((bool)VehicleSelectionSet)
+		if (VehicleSelectionSet)
 		{
 			VehicleSelectionSet.SetActive(false);
 		}
-		MinCalD = TimeCal.GetMin();
-		SecCalD = TimeCal.GetSec();
+		MinElapsed = TimeCal.GetMin();
+		SecElapsed = TimeCal.GetSec();
 		// Shows the time left in the current hour. For example, 90 s elapsed gives 60 - 30 = 30 s,
 		// and 12.5 min gives 47 min after truncation.
-		SecCalDDD = 60.0 - SecCalD % 60.0;
-		MinCalDDD = 60.0 - MinCalD % 60.0;
-		MinTimer.text = ((int)MinCalDDD).ToString();
-		SecTimer.text = ((int)SecCalDDD).ToString();
+		SecLeft = 60.0 - SecElapsed % 60.0;
+		MinLeft = 60.0 - MinElapsed % 60.0;
+		MinTimer.text = ((int)MinLeft).ToString();
+		SecTimer.text = ((int)SecLeft).ToString();
 		// Paired with CancelInvoke in OnCloseClick.
 		InvokeRepeating("TimeCalInvoke", 1f, 1f);
 		// A missing OnlyOnce key reads as 0, meaning free cash was never taken, so the countdown
@@ -107,11 +107,11 @@ public class ShopHandler : MonoBehaviour
 
 	public void OnCloseClick()
 	{
-		if ((bool)MenuSet)
+		if (MenuSet)
 		{
 			MenuSet.SetActive(true);
 		}
-		if ((bool)VehicleSelectionSet)
+		if (VehicleSelectionSet)
 		{
 			VehicleSelectionSet.SetActive(true);
 		}
@@ -120,7 +120,7 @@ public class ShopHandler : MonoBehaviour
 			VehicleSelectionManager.Instance.UpdateCoinCount();
 		}
 		CancelInvoke("TimeCalInvoke");
-		base.gameObject.SetActive(value: false);
+		gameObject.SetActive(false);
 	}
 
 	public void Pack1ClaimCheck(bool Chk)
@@ -146,7 +146,7 @@ public class ShopHandler : MonoBehaviour
 		// first-run 6 and 10.
 		PlayerPrefs.SetInt("Pack1", 2);
 		PacksTextUpdate();
-		Pack1ClaimCheck(Chk: false);
+		Pack1ClaimCheck(false);
 	}
 
 	public void Pack2ClaimClick()
@@ -155,7 +155,7 @@ public class ShopHandler : MonoBehaviour
 		AdsManager.Instance.ShowToast("4000 Cash Added Successfully");
 		PlayerPrefs.SetInt("Pack2", 4);
 		PacksTextUpdate();
-		Pack2ClaimCheck(Chk: false);
+		Pack2ClaimCheck(false);
 	}
 
 	public void Pack3ClaimClick()
@@ -164,7 +164,7 @@ public class ShopHandler : MonoBehaviour
 		AdsManager.Instance.ShowToast("7500 Cash Added Successfully");
 		PlayerPrefs.SetInt("Pack3", 8);
 		PacksTextUpdate();
-		Pack3ClaimCheck(Chk: false);
+		Pack3ClaimCheck(false);
 	}
 
 	private void OnApplicationFocus()
@@ -179,15 +179,15 @@ public class ShopHandler : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("Pack1") == 0)
 		{
-			Pack1ClaimCheck(Chk: true);
+			Pack1ClaimCheck(true);
 		}
 		if (PlayerPrefs.GetInt("Pack2") == 0)
 		{
-			Pack2ClaimCheck(Chk: true);
+			Pack2ClaimCheck(true);
 		}
 		if (PlayerPrefs.GetInt("Pack3") == 0)
 		{
-			Pack3ClaimCheck(Chk: true);
+			Pack3ClaimCheck(true);
 		}
 	}
 
@@ -209,12 +209,12 @@ public class ShopHandler : MonoBehaviour
 
 	public void TimeCalInvoke()
 	{
-		MinCalD = TimeCal.GetMin();
-		SecCalD = TimeCal.GetSec();
-		SecCalDDD = 60.0 - SecCalD % 60.0;
-		MinCalDDD = 60.0 - MinCalD % 60.0;
-		MinTimer.text = ((int)MinCalDDD).ToString();
-		SecTimer.text = ((int)SecCalDDD).ToString();
+		MinElapsed = TimeCal.GetMin();
+		SecElapsed = TimeCal.GetSec();
+		SecLeft = 60.0 - SecElapsed % 60.0;
+		MinLeft = 60.0 - MinElapsed % 60.0;
+		MinTimer.text = ((int)MinLeft).ToString();
+		SecTimer.text = ((int)SecLeft).ToString();
 		double timer = TimeCal.GetTimer();
 		// GetTimer returns hours since the last collect, so 1.0 means a full hour has passed.
 		if (timer >= 1.0 || PlayerPrefs.GetInt("OnlyOnce") == 0)
