@@ -14,9 +14,8 @@ public class TimeCal : MonoBehaviour
 
 	public static void StartTimer()
 	{
-		DateTime now = DateTime.Now;
 		// Saved as invariant-culture text to whole seconds, so a change of locale still reads it back.
-		PlayerPrefs.SetString("DailyBonusTime", now.ToString(CultureInfo.InvariantCulture));
+		PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
 	}
 
 	public static double GetTimer()
@@ -24,23 +23,20 @@ public class TimeCal : MonoBehaviour
 		// With no saved time the default is now, so elapsed is about zero.
 		string s = PlayerPrefs.GetString("DailyBonusTime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
 		DateTime d = DateTime.Parse(s, CultureInfo.InvariantCulture);
-		TimeSpan timeSpan = DateTime.Now.Subtract(d);
-		return timeSpan.TotalHours;
+		return DateTime.Now.Subtract(d).TotalHours;
 	}
 
 	public static double GetMin()
 	{
 		string s = PlayerPrefs.GetString("DailyBonusTime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
 		DateTime d = DateTime.Parse(s, CultureInfo.InvariantCulture);
-		TimeSpan timeSpan = DateTime.Now.Subtract(d);
-		return timeSpan.TotalMinutes;
+		return DateTime.Now.Subtract(d).TotalMinutes;
 	}
 
 	public static double GetSec()
 	{
 		string s = PlayerPrefs.GetString("DailyBonusTime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
 		DateTime d = DateTime.Parse(s, CultureInfo.InvariantCulture);
-		TimeSpan timeSpan = DateTime.Now.Subtract(d);
-		return timeSpan.TotalSeconds;
+		return DateTime.Now.Subtract(d).TotalSeconds;
 	}
 }
