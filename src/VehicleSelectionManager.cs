@@ -212,7 +212,7 @@ private int[] getEnabledValuesForPref(string _StrToIntArray){
 	int[] tempArray=new int[_StrToIntArray.Length];
 		for(int i=0;i<_StrToIntArray.Length;i++)
 		{
-			tempArray[i]=(int)int.Parse(_StrToIntArray.Substring(i,1));
+			tempArray[i]=int.Parse(_StrToIntArray.Substring(i,1));
 		}
 	return tempArray;
 }
@@ -1311,8 +1311,7 @@ void OnShowPopUpClose(){
 /// Refreshes the cached coin count from PlayerPrefs, so it matches any change saved elsewhere.
 /// </summary>
 public void UpdateCoinCount(){
-		int _amachtreal = PlayerPrefs.GetInt (GlobalVariables.sCoinsAvaliable);
-		i_AvalaiableCoin = _amachtreal;
+		i_AvalaiableCoin = PlayerPrefs.GetInt (GlobalVariables.sCoinsAvaliable);
 		_gCoinCount.text = string.Empty + i_AvalaiableCoin;
 }
 #endregion
