@@ -450,8 +450,8 @@ public class ToolsHandler : StorageProperties
             mf_FilledStorageCapacity += 1f;
             SetStoragePercentage();
             // Load mesh scale follows the fill ratio, e.g. 30 of 60 gives 0.5.
-            float _fTempVal1 = mf_FilledStorageCapacity / mf_TotalStorageCapacity;
-            g_loadForTrailor.transform.localScale = new Vector3(_fTempVal1, _fTempVal1, _fTempVal1);
+            float _fFilledRatio = mf_FilledStorageCapacity / mf_TotalStorageCapacity;
+            g_loadForTrailor.transform.localScale = new Vector3(_fFilledRatio, _fFilledRatio, _fFilledRatio);
         }
     }
     #endregion
@@ -461,7 +461,7 @@ public class ToolsHandler : StorageProperties
     {
         // Divides by total capacity, so that must be non-zero. E.g. 14 of 20 gives 70.
         float _fTempPercentage = (mf_FilledStorageCapacity / mf_TotalStorageCapacity) * 100f;
-        mp_PercentageStored = (_fTempPercentage);
+        mp_PercentageStored = _fTempPercentage;
         GamePlayManager.Instance.UpdatePercentage(((int)_fTempPercentage).ToString());
 
         //waiting for trailor in level 3
